@@ -36,7 +36,7 @@ namespace Pritalia.BSLineDis
             {
                 this.argConfig = argConfig;
                 char[] spChar = { ',' };
-                string[] args = argConfig.Split(spChar);
+                args = argConfig.Split(spChar);
                 comPos = new ComPos(args);
                 return true;
             }
