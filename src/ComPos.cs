@@ -45,7 +45,7 @@ namespace Pritalia.BSLineDis
             comNum = Convert.ToInt32(objAgs[0].ToString());
             baudRate = Convert.ToInt32(objAgs[1]);
             Second = Convert.ToInt32(objAgs[2]) * 1000;
-            InitParam();
+            if (!InitParam()) throw new InvalidOperationException("Failed To Open COM" + comNum);
         }
 
         #endregion

@@ -60,6 +60,9 @@ namespace Pritalia.BSLineDis.Tests
         {
             Assert.False(control.InitPos("1"));
             Assert.False(new LineDisPosCom().SendCommand("12.5,20,7.5"));
+            Environment.SetEnvironmentVariable("API_COM2", display + "/none");
+            Assert.False(control.InitPos("2,9600,0"));
+            Assert.False(control.SendCommand("12.5,20,7.5"));
             Assert.True(control.InitPos("1,9600,0"));
             control.SendCommand("12.5,,7.5");
             Assert.Equal("", Shown());
