@@ -120,8 +120,7 @@ namespace Pritalia.BSLineDis
 
                 //显示合计
                 Thread.Sleep(500);
-                DisTotalPrice(argmoney[1]);
-                return true;
+                return DisTotalPrice(argmoney[1]);
             }
             catch
             {

@@ -61,8 +61,7 @@ namespace Pritalia.BSLineDis
                 char[] spChar = { ',' };
                 string[] money = argMoney.Split(spChar);
                 if (comPos == null) comPos = new ComPos(args);
-                comPos.send(money);
-                return true;
+                return comPos.send(money);
             }
             catch
             {
@@ -85,8 +84,7 @@ namespace Pritalia.BSLineDis
                 char[] spChar = { ',' };
                 string[] money = argMoney.Split(spChar);
                 if (comPos == null) comPos = new ComPos(args);
-                comPos.DisPrice(money);
-                return true;
+                return comPos.DisPrice(money);
             }
             catch
             {
