@@ -16,9 +16,9 @@ namespace Pritalia.BSLineDis
         private string argConfig = null;
         private string[] args = null;
         private const int INTERFACESAFE_FOR_UNTRUSTED_INIT = 0x00000001;
-        private const int INTERFACESAFE_FOR_UNTRUSTED_CALLER = 0x00000002;
+        private const int INTERFACESAFE_FOR_UNTRUSTED_CALLER = 0x00000001;
         private const int INTERFACESAFE_FOR_UNTRUSTED_PRICE = 0x00000003;
-        private const int INTERFACESAFE_FOR_UNTRUSTED_DATA = 0x00000004;
+        private const int INTERFACESAFE_FOR_UNTRUSTED_DATA = 0x00000002;
         private const int S_OK = 0;
 
         #region IComObject 成员

@@ -9,13 +9,13 @@ namespace Pritalia.BSLineDis.Tests
     public class ComTests
     {
         [Fact]
-        public void SafetyQueryAnswersAllThreeFlags()
+        public void SafetyQueryAnswersCallerAndDataFlags()
         {
             Guid riid = typeof(IComObject).GUID;
             int supported, enabled;
             Assert.Equal(0, new LineDisPosCom().GetInterfaceSafetyOptions(ref riid, out supported, out enabled));
-            Assert.Equal(7, supported);
-            Assert.Equal(7, enabled);
+            Assert.Equal(3, supported);
+            Assert.Equal(3, enabled);
         }
 
         [Fact]
