@@ -52,10 +52,10 @@ namespace Pritalia.BSLineDis
             {
                 base.Install(stateSaver);
 
-                RegistrationServices EmbRegisrt = new RegistrationServices();
+                RegistrationServices registrationServices = new RegistrationServices();
 
                 // Register the assembly with SetCodeBase
-                EmbRegisrt.RegisterAssembly(this.GetType().Assembly,
+                registrationServices.RegisterAssembly(this.GetType().Assembly,
                     AssemblyRegistrationFlags.SetCodeBase);
             }
             catch
@@ -76,8 +76,8 @@ namespace Pritalia.BSLineDis
                 base.Uninstall(savedState);
 
                 // Unregister the assembly
-                RegistrationServices EmbRegisrt = new RegistrationServices();
-                EmbRegisrt.UnregisterAssembly(this.GetType().Assembly);
+                RegistrationServices registrationServices = new RegistrationServices();
+                registrationServices.UnregisterAssembly(this.GetType().Assembly);
             }
             catch
             {
