@@ -16,7 +16,7 @@ namespace Pritalia.BSLineDis
 
         private ComPosDrv comPosDrv = null;
 
-        private int Second = 0; //延迟时间
+        private int delayMilliseconds = 0; //延迟时间
 
         private object[] objAgs = null;
         #endregion
@@ -44,7 +44,7 @@ namespace Pritalia.BSLineDis
             comPosDrv = new ComPosDrv();
             comNum = Convert.ToInt32(objAgs[0].ToString());
             baudRate = Convert.ToInt32(objAgs[1]);
-            Second = Convert.ToInt32(objAgs[2]) * 1000;
+            delayMilliseconds = Convert.ToInt32(objAgs[2]) * 1000;
             if (!InitParam()) throw new InvalidOperationException("Failed To Open COM" + comNum);
         }
 
@@ -85,11 +85,11 @@ namespace Pritalia.BSLineDis
                 comPosDrv.pos_com_send(LED_CLEAR);
                 PDStr = LED_DATAOUT + (total).ToString("0.00") + LED_ENTER;
                 Dsp_Text(PDStr, 1);
-                Thread.Sleep(Second);
+                Thread.Sleep(delayMilliseconds);
 
                 PDStr = LED_DATAOUT + (cash).ToString("0.00") + LED_ENTER;
                 Dsp_Text(PDStr, 2);
-                Thread.Sleep(Second);
+                Thread.Sleep(delayMilliseconds);
 
                 PDStr = LED_DATAOUT + change.ToString("0.00") + LED_ENTER;
                 Dsp_Text(PDStr, 3);
