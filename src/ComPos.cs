@@ -42,7 +42,7 @@ namespace Pritalia.BSLineDis
         {
             this.objAgs = objAgs;
             comPosDrv = new ComPosDrv();
-            comNum = Convert.ToInt32(objAgs[0].ToString());
+            comNum = Convert.ToInt32(objAgs[0]);
             baudRate = Convert.ToInt32(objAgs[1]);
             delayMilliseconds = Convert.ToInt32(objAgs[2]) * 1000;
             if (!InitParam()) throw new InvalidOperationException("Failed To Open COM" + comNum);
@@ -83,11 +83,11 @@ namespace Pritalia.BSLineDis
                 double change = Convert.ToDouble(argmoney[2]);
 
                 comPosDrv.pos_com_send(LED_CLEAR);
-                PDStr = LED_DATAOUT + (total).ToString("0.00") + LED_ENTER;
+                PDStr = LED_DATAOUT + total.ToString("0.00") + LED_ENTER;
                 Dsp_Text(PDStr, 1);
                 Thread.Sleep(delayMilliseconds);
 
-                PDStr = LED_DATAOUT + (cash).ToString("0.00") + LED_ENTER;
+                PDStr = LED_DATAOUT + cash.ToString("0.00") + LED_ENTER;
                 Dsp_Text(PDStr, 2);
                 Thread.Sleep(delayMilliseconds);
 
@@ -115,7 +115,7 @@ namespace Pritalia.BSLineDis
                 double price = Convert.ToDouble(argmoney[0]);
 
                 comPosDrv.pos_com_send(LED_CLEAR);
-                PDStr = LED_DATAOUT + (price).ToString("0.00") + LED_ENTER;
+                PDStr = LED_DATAOUT + price.ToString("0.00") + LED_ENTER;
                 Dsp_Text(PDStr, 0);
 
                 //显示合计
@@ -137,7 +137,7 @@ namespace Pritalia.BSLineDis
                 double sum = Convert.ToDouble(obj);
 
                 comPosDrv.pos_com_send(LED_CLEAR);
-                PDStr = LED_DATAOUT + (sum).ToString("0.00") + LED_ENTER;
+                PDStr = LED_DATAOUT + sum.ToString("0.00") + LED_ENTER;
                 Dsp_Text(PDStr, 1);
                 return true;
             }
