@@ -1,5 +1,4 @@
 using System;
-using Pritalia.BSLineDis;
 
 namespace Pritalia.BSLineDis.Example
 {

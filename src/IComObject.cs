@@ -9,10 +9,10 @@ namespace Pritalia.BSLineDis
     public interface IComObject
     {
         [DispId(0x10000001)]
-        bool InitPos([In, MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string argConfig);
+        bool InitPos([In, MarshalAs(UnmanagedType.BStr)] string argConfig);
 
         [DispId(0x10000002)]
-        bool SendCommand([In, MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string argMoney);
+        bool SendCommand([In, MarshalAs(UnmanagedType.BStr)] string argMoney);
 
         [DispId(0x10000003)]
         bool DisPrice(string price);

@@ -1,5 +1,4 @@
 using System;
-using Pritalia.BSLineDis;
 using System.Runtime.InteropServices;
 
 namespace Pritalia.BSLineDis

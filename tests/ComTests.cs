@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Configuration.Install;
-using Pritalia.BSLineDis;
 using Xunit;
 
 namespace Pritalia.BSLineDis.Tests

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using Pritalia.BSLineDis;
 using Xunit;
 
 namespace Pritalia.BSLineDis.Tests
