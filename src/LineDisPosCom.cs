@@ -34,8 +34,7 @@ namespace Pritalia.BSLineDis
             try
             {
                 this.argConfig = argConfig;
-                char[] spChar = { ',' };
-                args = argConfig.Split(spChar);
+                args = argConfig.Split(',');
                 comPos = new ComPos(args);
                 return true;
             }
@@ -57,8 +56,7 @@ namespace Pritalia.BSLineDis
         {
             try
             {
-                char[] spChar = { ',' };
-                string[] money = argMoney.Split(spChar);
+                string[] money = argMoney.Split(',');
                 if (comPos == null) comPos = new ComPos(args);
                 return comPos.send(money);
             }
@@ -80,8 +78,7 @@ namespace Pritalia.BSLineDis
         {
             try
             {
-                char[] spChar = { ',' };
-                string[] money = argMoney.Split(spChar);
+                string[] money = argMoney.Split(',');
                 if (comPos == null) comPos = new ComPos(args);
                 return comPos.DisPrice(money);
             }
