@@ -14,9 +14,7 @@ namespace Pritalia.BSLineDis
         private ComPos comPos = null;
         private string argConfig = null;
         private string[] args = null;
-        private const int INTERFACESAFE_FOR_UNTRUSTED_INIT = 0x00000001;
         private const int INTERFACESAFE_FOR_UNTRUSTED_CALLER = 0x00000001;
-        private const int INTERFACESAFE_FOR_UNTRUSTED_PRICE = 0x00000003;
         private const int INTERFACESAFE_FOR_UNTRUSTED_DATA = 0x00000002;
         private const int S_OK = 0;
 
@@ -120,9 +118,9 @@ namespace Pritalia.BSLineDis
         {
             // Return both flags in the supported and the enabled options.
             pdwSupportedOptions = INTERFACESAFE_FOR_UNTRUSTED_CALLER |
-                INTERFACESAFE_FOR_UNTRUSTED_DATA | INTERFACESAFE_FOR_UNTRUSTED_INIT;
+                INTERFACESAFE_FOR_UNTRUSTED_DATA;
             pdwEnabledOptions = INTERFACESAFE_FOR_UNTRUSTED_CALLER |
-                INTERFACESAFE_FOR_UNTRUSTED_DATA | INTERFACESAFE_FOR_UNTRUSTED_INIT;
+                INTERFACESAFE_FOR_UNTRUSTED_DATA;
             return S_OK;
         }
 
